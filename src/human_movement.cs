@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component with no fields or behaviour of its own.
+/// </summary>
+public class human_movement : MonoBehaviour {
+	
+
+	
+}

@@ -35,9 +35,6 @@ string key="YOUR_GOOGLE_PLAY_LICENSE_KEY";
 		
 		ui=FindObjectOfType<UI_shooter>();
 		GoogleIAB.init (key);
-		//purchase
-
-		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
 	}
 
 	void purchaseSucceededEvent( GooglePurchase purchase )
@@ -55,7 +52,7 @@ string key="YOUR_GOOGLE_PLAY_LICENSE_KEY";
 	      
 	      switch(purchase.productId)
 			{ 
-				case "prod1": Global.SECOND_GUN=1; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,24]); break;
+				case "prod1": Global.SECOND_GUN=1; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,31]); break;
 				case "prod2":
 					if(cd>28){ cd=1; x+=3; }
 					else x+=3;
@@ -64,18 +61,18 @@ string key="YOUR_GOOGLE_PLAY_LICENSE_KEY";
 			PlayerPrefs.SetFloat ("noads_month",x);
 			PlayerPrefs.SetFloat ("noads_year",z);
 
-			ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,49,13]+"  "+Mathf.Floor(z).ToString()+"-"+Mathf.Floor(x).ToString()+"-"+Mathf.Floor(cd).ToString()); break;
-				case "prod3":Global.OPEN_LEVELS=1; Global.AllowLevel=7; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,26]); break;
+			ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,49,27]+"  "+Mathf.Floor(z).ToString()+"-"+Mathf.Floor(x).ToString()+"-"+Mathf.Floor(cd).ToString()); break;
+				case "prod3":Global.OPEN_LEVELS=1; Global.AllowLevel=7; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,33]); break;
 				case "prod4": 
 				//убираем рекламу
 				z=z+1;
 			PlayerPrefs.SetFloat ("noads_day",cd);
 			PlayerPrefs.SetFloat ("noads_month",x);
 			PlayerPrefs.SetFloat ("noads_year",z);
-				ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,49,13]+"  "+Mathf.Floor(z).ToString()+"-"+Mathf.Floor(x).ToString()+"-"+Mathf.Floor(cd).ToString()); break;
-				case "prod5":Global.ENDLESS_AMO=1; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,28]);break;
+				ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,49,29]+"  "+Mathf.Floor(z).ToString()+"-"+Mathf.Floor(x).ToString()+"-"+Mathf.Floor(cd).ToString()); break;
+				case "prod5":Global.ENDLESS_AMO=1; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,35]);break;
 				
-				case "prod6":Global.ENDLESS_BAIT=1; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,29]); break;
+				case "prod6":Global.ENDLESS_BAIT=1; ShowThanks(FindObjectOfType<lng>().L.w[Global.LANGUAGE,10,36]); break;
 			}
 			
 			GoogleIAB.consumeProduct( purchase.productId ); 

@@ -46,6 +46,8 @@ public abstract class GameTest : IDisposable
         Global.GRAF1 = graf;
         Global.NeedHelp = help;
         Load("18-11");
+        // The spawned animals keep away: a test that wants an attack sets its kind hostile.
+        Global.isBearEnemy = Global.isWolfEnemy = Global.isBoarEnemy = 0;
     }
 
     protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }

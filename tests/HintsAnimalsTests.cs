@@ -61,7 +61,8 @@ public class HintsAnimalsTests : GameTest
         Assert.Equal(3, e.state);
         Assert.InRange(bear.transform.position.z, 0, 4.5f);
         Assert.Equal(80f, Global.COLD, 0);
-        Assert.Equal(Global.COLD, Global.HEALTH);
+        Assert.Equal(System.Math.Min(Global.COLD, Global.HUNGRY), Global.HEALTH);
+        Assert.Contains(Enumerable.Range(1, 6), i => Go("Death" + i).GetComponent<Image>().enabled);
         Run("wait 3.1");
         Assert.Equal(60f, Global.COLD, 0);
     }

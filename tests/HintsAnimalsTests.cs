@@ -62,7 +62,7 @@ public class HintsAnimalsTests : GameTest
         Assert.InRange(bear.transform.position.z, 0, 4.5f);
         Assert.Equal(80f, Global.COLD, 0);
         Assert.Equal(System.Math.Min(Global.COLD, Global.HUNGRY), Global.HEALTH);
-        Assert.Contains(Enumerable.Range(1, 6), i => Go("Death" + i).GetComponent<Image>().enabled);
+        Assert.True(Find<MsgSys>().dtm1 > Time.time);
         Run("wait 3.1");
         Assert.Equal(60f, Global.COLD, 0);
     }

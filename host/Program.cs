@@ -53,9 +53,10 @@ public static class Program
                     Input.SetKey(Input.ToKeyCode(a[1]), false);
                     break;
                 case "axis":
-                    Input.SetAxis(a[1], Number(a[2]));
-                    Frames(Number(a[3]));
-                    Input.SetAxis(a[1], 0);
+                    string axis = string.Join(" ", a.Skip(1).Take(a.Length - 3)); // "Mouse Y" holds a space
+                    Input.SetAxis(axis, Number(a[a.Length - 2]));
+                    Frames(Number(a[a.Length - 1]));
+                    Input.SetAxis(axis, 0);
                     break;
                 case "wait": Frames(Number(a[1])); break;
                 case "show": Console.Write(arg == null ? Screen() : Describe(arg)); break;

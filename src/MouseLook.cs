@@ -1059,6 +1059,7 @@ public class MouseLook : MonoBehaviour
     }
     void HideIco(string IcoName)
     {
+        GameObject.Find(IcoName).GetComponent<GUITexture>().enabled = false;
     }
     void HideAllIco()
     {

@@ -164,6 +164,9 @@ public static class Scenes
         lake.layer = 17;
         Box(lake, Vector3.zero, new Vector3(30, 1, 30));
         Obj("lunka (1)", null, 36, 0.1f, 14).tag = "lunka";
+        GameObject ground = Obj("build_ground", null, -3, -0.45f, 12);
+        ground.layer = 8;
+        Box(ground, Vector3.zero, new Vector3(10, 1, 10));
 
         GameObject house = Obj("house", plane, -20, 0, -5);
         Box(Obj("house_floor", house, -20, 0, -5), new Vector3(0, 0.5f, 0), new Vector3(8, 1, 8)).gameObject.layer = 9;

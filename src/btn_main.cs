@@ -60,7 +60,7 @@ public class btn_main : MonoBehaviour {
 		if (Application.loadedLevelName != "menu") {
 			// The second-gun button shows only when the second gun is owned and gun 1 is out
 			// alone; in any other state it is hidden.
-			if ((Global.SECOND_GUN == 1) && (gun1.activeSelf == true) && (gun2.activeSelf == false) && (btn_2gun.activeSelf == false)) {
+			if ((Global.SECOND_GUN == 1) && (gun1.activeSelf == true) && (gun2.activeSelf == false)) {
 				btn_2gun.SetActive(true);
 			} else {
 				if (btn_2gun.activeSelf == true) {

@@ -64,7 +64,7 @@ public static class coords  {
 	}
 	
 	public static void GetEnemyCoords(GameObject g) {
-
+		g.transform.position = GetCoords();
 	}
 
 	public static Vector3 GetPlayerCoords() {

@@ -97,7 +97,7 @@ public class tree_trigger : MonoBehaviour {
 			anim_time=Time.time+2;
 			axe_play=true;
 		}
-		else{if(Global.TREE+cost>=max_tree && msgS.isMsgShow[16] && msgS.MsgTm[16]<Time.time){ msgS.isMsgShow[16]=false; }
+		else{if(Global.TREE+cost>=max_tree && msgS.isMsgShow[17] && msgS.MsgTm[17]<Time.time){ msgS.isMsgShow[17]=false; }
 		}
 	}
 }

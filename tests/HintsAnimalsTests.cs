@@ -50,7 +50,7 @@ public class HintsAnimalsTests : GameTest
     {
         Level();
         Global.isBearEnemy = 1;
-        var bear = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Enemy/BEAR"), new Vector3(0, 0, 12), Quaternion.identity);
+        var bear = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Enemy/BEAR"), new Vector3(0, 0, -12), Quaternion.identity);
         var e = bear.GetComponent<Enemy>();
         e.timethink = 0;
         bear.transform.LookAt(new Vector3(0, 0, 0));
@@ -59,7 +59,7 @@ public class HintsAnimalsTests : GameTest
         Assert.Equal(5, e.state);
         Run("wait 2.5");
         Assert.Equal(3, e.state);
-        Assert.InRange(bear.transform.position.z, 0, 4.5f);
+        Assert.InRange(bear.transform.position.z, -4.5f, 0);
         Assert.Equal(80f, Global.COLD, 0);
         Assert.Equal(System.Math.Min(Global.COLD, Global.HUNGRY), Global.HEALTH);
         Assert.True(Find<MsgSys>().dtm1 > Time.time);

@@ -113,6 +113,7 @@ public static class Program
             if (c is Animation an && an.isPlaying) state += " playing " + an.clip;
             if (c is AudioSource au && au.isPlaying) state += " playing";
             if (c is Gun gun) state += " AmmoPack=" + gun.AmmoPack;
+            if (c is Text text) state += " \"" + text.text + "\"";
             if (c is DoorScript d) state += " CanUse=" + d.CanUse + " DoorStatus=" + d.DoorStatus;
             s.Append("  " + c.GetType().Name + state + "\n");
         }

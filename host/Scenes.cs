@@ -245,7 +245,7 @@ public static class Scenes
         pl.btn_build = bm.btn_build = Btn("btnBuild", hud, bm.ShowBuild, false);
         pl.btn_build_sub = Ui("btn_build_sub", hud, false);
         pl.btn_fish = bm.btn_fishing = Btn("btnFishing", hud, bm.ShowFishing, false);
-        pl.fish_gui = Ui("fish_gui", hud, false);
+        pl.fish_gui = Ui("fish_gui", pl.btn_fish, false);
         tt.btn_hatchet2 = Btn("btnHatchet", hud, tt.btnGetTree, false);
         bm.btn_door = Btn("btnDoor", hud, bm.btnOpenDoor);
         var map = Add<wndmap>(Obj("wndmap"));

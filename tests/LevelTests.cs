@@ -137,6 +137,7 @@ public class LevelTests : GameTest
         Assert.True(Go("fish_gui").activeSelf);
         Teleport(0, 0);
         Assert.Null(Go("btnFishing"));
+        Assert.Null(Go("fish_gui"));
     }
 
     [Fact]

@@ -15,6 +15,9 @@ public class MenuTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("LANGUAGE"));
         Assert.Equal("menu", Application.loadedLevelName);
         Assert.Equal("Choose location", Text("menu1_0"));
+        Run("click location1", "wait 1", "hold w 4");
+        Assert.Equal("18-11", Application.loadedLevelName);
+        Assert.Equal("ice", Find<Player>().surface);
 
         Engine.Reset();
         Program.Start();

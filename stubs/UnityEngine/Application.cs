@@ -47,7 +47,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, LeftArrow, RightArrow, Escape, Space, Return
+        UpArrow, DownArrow, LeftArrow, RightArrow, Escape
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

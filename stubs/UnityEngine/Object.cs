@@ -28,8 +28,6 @@ namespace UnityEngine
         public override int GetHashCode() { return id; }
         public override string ToString() { return name; }
 
-        public static Object Instantiate(Object original) { return Clone(original); }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             Object copy = Clone(original);
@@ -118,7 +116,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] types) : this(name, types, true) { }
 
@@ -232,12 +229,6 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal object waitFor;
-    }
-
-    public class WaitForSeconds
-    {
-        internal float until;
-        public WaitForSeconds(float seconds) { until = Time.time + seconds; }
     }
 
     public class MonoBehaviour : Behaviour
@@ -428,7 +419,6 @@ namespace UnityEngine
 
         static bool Ready(object wait)
         {
-            if (wait is WaitForSeconds w) return Time.time >= w.until;
             if (wait is AsyncOperation a) return a.isDone;
             return true;
         }

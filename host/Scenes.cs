@@ -133,6 +133,8 @@ public static class Scenes
         Btn("btnPlay", menu, bm.btnPlay);
         Btn("btnNewGame", menu, bm.btnNewGame);
         Btn("btnRating", menu, bm.btnRating);
+        Btn("btnSend", menu, bm.SubmScore);
+        bm.leaderboardID = "winter_survival_rating";
         // Closing the shop or a message in the menu brings the main menu back.
         foreach (string close in new[] { "btnShopClose", "btnWnd0Close" })
             Engine.objects.First(g => g.name == close).GetComponent<Button>().onClick.AddListener(() => menu.SetActive(true));

@@ -367,9 +367,9 @@ public class Enemy : MonoBehaviour
 			
 		moveDirection.y = fallvelocity;
 		}
-		// Snaps to the ground every frame, even when dead; objects with these two tags are left
-		// alone.
-		if (tag != "enemy_par" && tag != "enemy_rep")
+		// Snaps to the ground every frame, even when dead; the parked prototypes (these three
+		// tags) are left alone.
+		if (tag != "enemy_par" && tag != "enemy_rep" && tag != "Untagged")
 		transform.position = new Vector3(transform.position.x,GetHeight(transform.position.x,transform.position.z)+0.1f,transform.position.z);
 	}
 	

@@ -131,6 +131,7 @@ public class GameSpace4 : MonoBehaviour {
 		lvl.DistCheck (vec);
 
 		if (num == 1) {
+			GameObject.Find ("Plane").transform.position = new Vector3 (xp0, h, zp0);
 			GameObject.Find ("Plane2").transform.position = new Vector3 (xp0 + width, h, zp0);
 			GameObject.Find ("Plane3").transform.position = new Vector3 (xp0 + width, h, zp0 + width);
 			GameObject.Find ("Plane4").transform.position = new Vector3 (xp0, h, zp0 + width);

@@ -214,22 +214,10 @@ public class MouseLook : MonoBehaviour
                 GameObject.Find("fishcnt (2)").GetComponent<Text>().text = Global.MotilCnt + "";
 
                 GameObject.Find("fishcnt (3)").GetComponent<Text>().text = Global.OparishCnt + "";
-                if (Global.MalekCnt < 1)
-                {
-                    btn_hfish.GetComponent<Button>().interactable = false;
-                }
-                if (Global.MormishCnt < 1)
-                {
-                    btn_hmor.GetComponent<Button>().interactable = false;
-                }
-                if (Global.MotilCnt < 1)
-                {
-                    btn_hmot.GetComponent<Button>().interactable = false;
-                }
-                if (Global.OparishCnt < 1)
-                {
-                    btn_hkukur.GetComponent<Button>().interactable = false;
-                }
+                btn_hfish.GetComponent<Button>().interactable = Global.MalekCnt >= 1;
+                btn_hmor.GetComponent<Button>().interactable = Global.MormishCnt >= 1;
+                btn_hmot.GetComponent<Button>().interactable = Global.MotilCnt >= 1;
+                btn_hkukur.GetComponent<Button>().interactable = Global.OparishCnt >= 1;
             }
         }
     }

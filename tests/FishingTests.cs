@@ -73,6 +73,9 @@ public class FishingTests : GameTest
         Assert.Equal("0", Text("fishcnt"));
         Assert.False(Go("btnHookF").GetComponent<Button>().interactable);
         Assert.True(Go("btnHookMor").GetComponent<Button>().interactable);
+        Global.MalekCnt = 10;
+        Run("click btnHook", "click btnHook");
+        Assert.True(Go("btnHookF").GetComponent<Button>().interactable);
         Run("click btnHookMor");
         Assert.Contains(ml.FishType, new[] { 1, 4 });
     }

@@ -51,6 +51,7 @@ public class HintsAnimalsTests : GameTest
         Level();
         Global.isBearEnemy = 1;
         var bear = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Enemy/BEAR"), new Vector3(0, 0, -12), Quaternion.identity);
+        bear.tag = "Enemy";
         var e = bear.GetComponent<Enemy>();
         e.timethink = 0;
         bear.transform.LookAt(new Vector3(0, 0, 0));
@@ -72,6 +73,7 @@ public class HintsAnimalsTests : GameTest
     {
         Level();
         var fox = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Enemy/FOX"), new Vector3(30, 5, -30), Quaternion.identity);
+        fox.tag = "Enemy";
         var e = fox.GetComponent<Enemy>();
         e.state = 0; e.timethink = 100;
         e.targetPosition = new Vector3(60, 0, -30);

@@ -30,6 +30,8 @@ public class LevelTests : GameTest
         Assert.Equal("enemy_par", Go("BOAR(Clone)").tag);
         Assert.Equal("enemy_rep", Go("STAG(Clone)").tag);
         Assert.Equal("Untagged", Go("FOX(Clone)").tag);
+        Run("wait 0.5");
+        Assert.Equal(-1000, Go("FOX(Clone)").transform.position.y);
         var animals = GameObject.FindGameObjectsWithTag("Enemy");
         Assert.NotEmpty(animals);
         Assert.All(animals, a => Assert.StartsWith("BOAR(Clone)", a.name));
@@ -78,6 +80,13 @@ public class LevelTests : GameTest
     public void SteppingOnAnotherTileRelaysTheTilesAndTheHelicopterShowsPastTheRoute()
     {
         Global.gamelenght = 1;
+        Level();
+        Teleport(-100, 0);
+        Teleport(-215, 0);
+        Teleport(-207, 0);
+        Assert.Equal(new Vector3(-212, -17, -66), Go("Plane").transform.position);
+        Assert.Equal(new Vector3(-352, -17, -66), Go("Plane6").transform.position);
+
         Level();
         GameObject east = Go("Plane2");
         Teleport(100, 0);

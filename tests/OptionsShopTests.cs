@@ -142,17 +142,14 @@ public class OptionsShopTests : GameTest
         try
         {
             Load("menu");
-            var bm = Find<btn_main>();
-            bm.leaderboardID = "board1";
-            Run("click btnRating");
-            bm.SubmScore();
-            bm.enabled = false;
-            bm.SubmScore();
+            Run("click btnRating", "click btnSend");
+            Find<btn_main>().enabled = false;
+            Run("click btnSend");
         }
         finally { Console.SetOut(console); }
         string log = output.ToString();
         Assert.Contains("please sign in", log);
-        Assert.Contains("submitScoreFailedEvent. leaderboardId: board1, error: not signed in", log);
+        Assert.Contains("submitScoreFailedEvent. leaderboardId: winter_survival_rating, error: not signed in", log);
         Assert.Single(log.Split('\n'), l => l.Contains("submitScoreFailedEvent"));
     }
 }

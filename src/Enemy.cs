@@ -114,7 +114,7 @@ public class Enemy : MonoBehaviour
 					this_pos2 = transform.eulerAngles;
 					transform.eulerAngles = this_pos;
 					
-					if( transform.eulerAngles.y - this_pos2.y < alfa )
+					if( Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, this_pos2.y)) < alfa )
 					{
 						Vector3 v1 = transform.position;
 						Vector3 v2 = GameObject.Find("Player").transform.position;

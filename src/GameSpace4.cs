@@ -240,6 +240,7 @@ public class GameSpace4 : MonoBehaviour {
 				// Second pass does the same along z with the x extent reset to the full 2*x11
 				// width.
 				z1-=dz;
+				z2-=dz;
 				if (dz>0) {
 					z1=z2;
 					z2+=dz;
@@ -676,6 +677,10 @@ public class GameSpace4 : MonoBehaviour {
 					t2x2=t3x2;
 					t2z1=t3z1;
 					t2z2=t3z2;
+
+					float t3num=t1num;
+					t1num=t2num;
+					t2num=t3num;
 				}
 			}
 			

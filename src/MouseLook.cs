@@ -1366,10 +1366,9 @@ public class MouseLook : MonoBehaviour
     void HookUp()
     {
         CloseMenu();
-        // CatchGotNeedTime is stamped only while the depth still equals the depth at the bite,
-        // that is on the first reel step after the strike. CatchAndGot measures the landing time
-        // from this stamp.
-        if (HookSet && curdeep == NibbleDeep)
+        // CatchGotNeedTime is stamped on the first reel step after the strike. CatchAndGot
+        // measures the landing time from this stamp.
+        if (HookSet && CatchGotNeedTime < CatchTime)
         {
             CatchGotNeedTime = Time.time;
         }

@@ -156,9 +156,9 @@ float tt;
 				// Eating fills hunger to 100 when meat covers 1% of the shortfall, e.g. hunger 60
 				// needs 0.4 meat; if meat stays over 2 after that, more is taken.
 				if((hungry0 - Global.HUNGRY)*0.01f < Global.MEAT) {
-					Global.MEAT -= (hungry0 - Global.HUNGRY) *0.1f;
+					Global.MEAT -= (hungry0 - Global.HUNGRY) *0.01f;
 					if(Global.MEAT >2 ) {
-					Global.MEAT -= (hungry0 - Global.HUNGRY) *0.4f;
+					Global.MEAT -= (hungry0 - Global.HUNGRY) *0.04f;
 					}
 					Global.HUNGRY = 100;
 				}

@@ -387,10 +387,9 @@ public class btn_main : MonoBehaviour {
 		if(PlayerPrefs.GetInt ("SFX") == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
-		// Costs 6 meat and needs at least 12; MEAT is set to 6 instead of reduced, so any amount
-		// above 12 is lost.
+		// Costs 6 meat and needs at least 12.
 		if(Global.MEAT > 11){
-			Global.MEAT = 6;
+			Global.MEAT -= 6;
 			// Lower diff values give more ammo: 20, 10 or 4 rounds; other values add none.
 			switch (Global.diff) {
 			case 0:

@@ -481,8 +481,7 @@ public class levels : MonoBehaviour {
 			}
 		
 			// last_add_hour is set one past the current hour, so refills come every second game
-			// hour. Adding to a stock one below its cap can push it over the cap: for example 8 +
-			// 2 = 10 is fine, but 9 + 2 = 11 goes over.
+			// hour.
 			if (Global.GTIME_HOUR > last_add_hour) {
 				last_add_hour = Global.GTIME_HOUR+1;
 				if (Global.OparishCnt < opc0) Global.OparishCnt ++;
@@ -490,8 +489,8 @@ public class levels : MonoBehaviour {
 			}
 			if (Global.GTIME_DAY > last_add_day) {
 				last_add_day = Global.GTIME_DAY;
-				if (Global.MormishCnt < morc0) Global.MormishCnt += 5;
-				if (Global.MalekCnt < malc0) Global.MalekCnt += 2;
+				if (Global.MormishCnt < morc0) Global.MormishCnt = Mathf.Min(Global.MormishCnt + 5, morc0);
+				if (Global.MalekCnt < malc0) Global.MalekCnt = Mathf.Min(Global.MalekCnt + 2, malc0);
 			}	
 		}
 	}

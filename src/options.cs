@@ -70,7 +70,11 @@ public class options : MonoBehaviour {
 		if(pref_lang==1) { pref_lang=2; }
 		else{ pref_lang=1; }
 		Global.LANGUAGE=pref_lang;
+		// The window is redrawn in the new language; sound and graphics picks not yet submitted stay.
+		int snd=pref_Snd, graf=pref_graf;
 		onOptionsShow();
+		pref_Snd=snd; pref_graf=graf;
+		PreSet();
 	}
 
 	public void onHelp()

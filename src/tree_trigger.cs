@@ -62,7 +62,7 @@ public class tree_trigger : MonoBehaviour {
 			Global.isPlaying=false;
 			
 		}
-		else
+		else if(!axe_play)
 		{
 			cost=0;
 			try{cost=other.gameObject.GetComponent<decor>().tree_cost;tree=other.gameObject;	}catch{}

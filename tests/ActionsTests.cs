@@ -44,6 +44,10 @@ public class ActionsTests : GameTest
         Assert.Equal(30, Global.CLIP);
         Assert.Equal(6f, Global.MEAT);
         Assert.Equal(30, Go("gun1").GetComponent<Gun>().AmmoPack);
+        Global.MEAT = 30;
+        msg.isMsgShow[13] = false;
+        Run("wait 0.04", "click btnYes");
+        Assert.Equal(24f, Global.MEAT);
     }
 
     [Fact]

@@ -154,7 +154,7 @@ public class FishingTests : GameTest
     {
         Baited();
         JigUntilBite();
-        Run("axis Mouse Y 8 0.04", "wait 3.1", "click btnReelUp", "click btnReelUp", "click btnReelUp");
+        Run("click btnReelUp", "axis Mouse Y 8 0.04", "wait 3.1", "click btnReelUp", "click btnReelUp");
         Assert.Null(Go("Ersh"));
         Assert.Equal(0, Global.MEAT);
         Assert.Equal("It got away ... you should have winded the reel faster ... ", Text("wnd0_txt"));

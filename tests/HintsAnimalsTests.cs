@@ -54,7 +54,12 @@ public class HintsAnimalsTests : GameTest
         bear.tag = "Enemy";
         var e = bear.GetComponent<Enemy>();
         e.timethink = 0;
-        bear.transform.LookAt(new Vector3(0, 0, 0));
+        bear.transform.position = new Vector3(0, 0, 12);
+        Run("wait 0.04");
+        Assert.NotEqual(5, e.state);
+        e.timethink = 0;
+        bear.transform.position = new Vector3(0, 0, -12);
+        bear.transform.eulerAngles = new Vector3(0, 355, 0);
         Run("wait 0.04");
         Assert.Equal(0.1f, bear.transform.position.y, 3);
         Assert.Equal(5, e.state);

@@ -74,6 +74,12 @@ public class LevelTests : GameTest
         Assert.Contains(GameObject.FindGameObjectsWithTag("decor").Concat(GameObject.FindGameObjectsWithTag("Enemy")), o => o.transform.position.x > 190);
         Assert.InRange(GameObject.FindGameObjectsWithTag("enemy_par").Length, 1, 2);
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("enemy_par").Length + GameObject.FindGameObjectsWithTag("enemy_rep").Length);
+
+        Level(graf: 4);
+        var inside = Object.Instantiate(Resources.Load("Prefabs/Env/TREE1"), new Vector3(0, 0, -120), Quaternion.identity) as GameObject;
+        inside.tag = "decor";
+        Teleport(0, 45);
+        Assert.True(inside != null);
     }
 
     [Fact]
@@ -121,7 +127,11 @@ public class LevelTests : GameTest
         Global.MEAT = 2;
         Run("wait 0.1");
         Assert.Equal(100f, Global.HUNGRY);
-        Assert.Equal(1.6f, Global.MEAT, 3);
+        Assert.Equal(1.96f, Global.MEAT, 3);
+        Global.HUNGRY = 60;
+        Global.MEAT = 3;
+        Run("wait 0.1");
+        Assert.Equal(1f, Global.MEAT, 2);
     }
 
     [Fact]

@@ -22,7 +22,6 @@ public class MouseLook : MonoBehaviour
    public int hook;
    public int FishType;
     public float CatchTime0 = 0.2f, T = 5;
-    float NibbleDeep = 1;
     public bool isHookShow;
     float hooky = 1.83f;
     public float curdeep, deep1, deep2;
@@ -605,7 +604,6 @@ public class MouseLook : MonoBehaviour
 }
     void FishIsNibble()
     {
-        NibbleDeep = curdeep;
         NibbleRodPos = rod.transform.position.y;
         NibbleTime = Time.time;
         isNibble = true;

@@ -44,20 +44,20 @@ public class MouseLook : MonoBehaviour
     private int bobberTicks;
     float AnimIsPlay,IcoBurSwitchTime,IcoKatushAnim;
     int Catch;
-    bool NeedToUpRod,HookSet,buranimate,isDead,switchcth,slowfall;
-    string cth = "Молодец! Ты поймал эту рыбу!";
+    bool NeedToUpRod,HookSet,buranimate,isDead,isWeakStrike,slowfall;
+    string caughtMsg = "Молодец! Ты поймал эту рыбу!";
     string empHook = "Похоже, рыба съела наживку? Смотай катушку.";
     string Nibble = "Вроде, клюет... Не пора ли подсечь??";
-    string cth2 = "Ты её зацепил!!! Быстрее, сматывай катушку!";
-    string cth3 = "Наживка на месте. Можешь размотать катушку.";
-    string cth4 = "Рыба съела наживку. Насади новую.";
-    string cth5 = "Наживка насажена. Можешь размотать катушку.";
-    string cth7 = "Эээх....Долго подсекаешь!";
-    string cth72 = "Слабо подсекашь!";
-    string cth8 = "Сорвалась... Надо было быстрее сматывать катушку..";
-    string cth77 = "Некоторой рыбе нужно время, чтобы заглотить наживку";
-    string cth78 = "Эээх....Не смог подсечь!";
-    string cth10 = "Выбери место и пробури лунку.";
+    string hookedMsg = "Ты её зацепил!!! Быстрее, сматывай катушку!";
+    string baitInPlaceMsg = "Наживка на месте. Можешь размотать катушку.";
+    string baitEatenMsg = "Рыба съела наживку. Насади новую.";
+    string baitedMsg = "Наживка насажена. Можешь размотать катушку.";
+    string slowStrikeMsg = "Эээх....Долго подсекаешь!";
+    string weakStrikeMsg = "Слабо подсекашь!";
+    string gotAwayMsg = "Сорвалась... Надо было быстрее сматывать катушку..";
+    string swallowMsg = "Некоторой рыбе нужно время, чтобы заглотить наживку";
+    string missedStrikeMsg = "Эээх....Не смог подсечь!";
+    string drillHoleMsg = "Выбери место и пробури лунку.";
     string chgdeep = "Попробуй изменить глубину снасти.";
     float HelpHookSet, CloseMessage;
     public AudioSource vsplesk2,SoundRodUp,SoundRodDown, snow_steps,wrong,check;
@@ -74,7 +74,7 @@ public class MouseLook : MonoBehaviour
     GameObject rod, fisher;
     Quaternion rotation;
     Vector2 touchDeltaPosition;
-    int bb,NibbleMsg;
+    int bobberAnim,NibbleMsg;
     public void Start()
     {
         pl = FindObjectOfType<Player>();
@@ -98,7 +98,7 @@ public class MouseLook : MonoBehaviour
             if (Global.Lake == 0) Global.Lake = 1;
             GameObject.Find("lunka").transform.position -= new Vector3(1000, 2, 0);
 
-            if (Global.NeedHelp == 1 && Global.MONEY<2) { ui.ShowMsg(cth10); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && Global.MONEY<2) { ui.ShowMsg(drillHoleMsg); CloseMessage = Time.time; }
             // The depth runs from -0.1 to 0.36 and is also used as the screen y of the deepball
             // marker. deepball2 uses it with a 0.17 anchor offset and a 0.062 marker height.
             deepmin = -0.1f;
@@ -146,7 +146,7 @@ public class MouseLook : MonoBehaviour
                 }
             }
             if (!haveluns) {
-                if (!GameObject.Find("Main Camera").GetComponent<Animation>().isPlaying && !GameObject.Find("Main Camera").GetComponent<Animation>().isPlaying)
+                if (!GameObject.Find("Main Camera").GetComponent<Animation>().isPlaying)
                 {
                     RaycastHit hit;
                     int layerMask = 1 << 17;
@@ -163,18 +163,18 @@ public class MouseLook : MonoBehaviour
                 }
             }
             else
-            {   float xyy = GameObject.Find("Main Camera").transform.position.x, zyy = GameObject.Find("Main Camera").transform.position.z;
-                currdist = Mathf.Sqrt((xlun - xyy) * (xlun - xyy) + (zlun - zyy) * (zlun - zyy));
+            {   float camx = GameObject.Find("Main Camera").transform.position.x, camz = GameObject.Find("Main Camera").transform.position.z;
+                currdist = Mathf.Sqrt((xlun - camx) * (xlun - camx) + (zlun - camz) * (zlun - camz));
                 // Moves the camera along the line to the chosen hole so that it ends 2.8 from it.
                 // Example: a hole 2 away moves the camera back by 0.8.
-                float xyy1= xyy + (currdist - dist ) * (xlun - xyy) / currdist, zyy1 = zyy + (currdist - dist ) * (zlun - zyy) / currdist;
+                float camx1= camx + (currdist - dist ) * (xlun - camx) / currdist, camz1 = camz + (currdist - dist ) * (zlun - camz) / currdist;
                 GameObject.Find("FPSmain").transform.eulerAngles = new Vector3(0, GameObject.Find("FPSmain").transform.eulerAngles.y, GameObject.Find("FPSmain").transform.eulerAngles.z);
 
                 RaycastHit hit;
                 int layerMask = 1 << 17;
                 if (Physics.Raycast(new Ray(new Vector3(transform.position.x, 300f, transform.position.z), Vector3.down), out hit, 1000, layerMask))
                 {
-                    GameObject.Find("Main Camera").transform.position = new Vector3(xyy1, hit.point.y+1.9f, zyy1);
+                    GameObject.Find("Main Camera").transform.position = new Vector3(camx1, hit.point.y+1.9f, camz1);
                     GameObject.Find("Main Camera").transform.LookAt(new Vector3(xlun, GameObject.Find("Main Camera").transform.position.y, zlun), Vector3.zero);
 
                     GameObject.Find("Main Camera").transform.localEulerAngles += new Vector3(11.47f, 0, 0);
@@ -235,7 +235,7 @@ public class MouseLook : MonoBehaviour
             ShowHook();
             Global.MalekCnt--;
             NibbleMsg = 0;
-            if (Global.NeedHelp == 1 && !isHookShow && Catch < 5) { ui.ShowMsg(cth5); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && !isHookShow && Catch < 5) { ui.ShowMsg(baitedMsg); CloseMessage = Time.time; }
         }
     }
     public void btnHookMor()
@@ -248,7 +248,7 @@ public class MouseLook : MonoBehaviour
             ShowHook();
             Global.MormishCnt--;
             NibbleMsg = 0;
-            if (Global.NeedHelp == 1 && !isHookShow && Catch < 5) { ui.ShowMsg(cth5); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && !isHookShow && Catch < 5) { ui.ShowMsg(baitedMsg); CloseMessage = Time.time; }
         }
     }
     public void btnHookMot()
@@ -261,7 +261,7 @@ public class MouseLook : MonoBehaviour
             ShowHook();
             Global.MotilCnt--;
             NibbleMsg = 0;
-            if (Global.NeedHelp == 1 && !isHookShow && Catch < 5) { ui.ShowMsg(cth5); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && !isHookShow && Catch < 5) { ui.ShowMsg(baitedMsg); CloseMessage = Time.time; }
         }
     }
     public void btnHookKukur()
@@ -274,7 +274,7 @@ public class MouseLook : MonoBehaviour
             ShowHook();
             Global.OparishCnt--;
             NibbleMsg = 0;
-            if (Global.NeedHelp == 1 && !isHookShow && Catch<5) { ui.ShowMsg(cth5); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && !isHookShow && Catch<5) { ui.ShowMsg(baitedMsg); CloseMessage = Time.time; }
         }
     }
     public void btnReelUp()
@@ -292,7 +292,7 @@ public class MouseLook : MonoBehaviour
     }
     void Update()
     {
-        ShowwOptions();
+        ShowOptions();
         // Z drills from the keyboard, the same as the map button.
         if (Input.GetKey(KeyCode.Z))
         {
@@ -403,8 +403,7 @@ public class MouseLook : MonoBehaviour
                 }
                 else if (!isWalking && isRodShow && Input.GetAxis("Mouse Y") != 0 && !GameObject.Find("Main Camera").GetComponent<Animation>().isPlaying)
                 {
-                    float ww = 0.02f * Input.GetAxis("Mouse Y");
-                    rod.transform.position += new Vector3(0, ww, 0);
+                    rod.transform.position += new Vector3(0, 0.02f * Input.GetAxis("Mouse Y"), 0);
                     RodUpCounter();
                 }
                 else
@@ -460,7 +459,7 @@ public class MouseLook : MonoBehaviour
                         if (maxmousey < MouseYNeed && maxmousey > 0.1f)
                         {
                             MouseYNeed -= (MouseYNeed - maxmousey) / 2f;
-                            switchcth = true;
+                            isWeakStrike = true;
                         }
                         else
                         {
@@ -480,12 +479,12 @@ public class MouseLook : MonoBehaviour
                     if (HelpHookSet > 0 && Global.NeedHelp == 1 && !isHookShow && Time.time > HelpHookSet + 2f)
                     {
                         CloseMessage = Time.time;
-                        if (switchcth)
+                        if (isWeakStrike)
                         {
-                            ui.ShowMsg(cth72);
-                            switchcth = false;
+                            ui.ShowMsg(weakStrikeMsg);
+                            isWeakStrike = false;
                         }
-                        else ui.ShowMsg(cth7);
+                        else ui.ShowMsg(slowStrikeMsg);
                         HelpHookSet = 0;
                     }
                     // Repeats the empty-hook hint. Each time it shows, the next one is pushed 20 s
@@ -520,7 +519,7 @@ public class MouseLook : MonoBehaviour
         {
             ShowHook();
             NeedToUpRod = false;
-            if (Global.NeedHelp == 1 && !isHookShow) { ui.ShowMsg(cth4); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && !isHookShow) { ui.ShowMsg(baitEatenMsg); CloseMessage = Time.time; }
         }
         // Hints are hidden only 2 to 3 s after CloseMessage. Outside that window a visible message
         // stays until something else closes it.
@@ -610,30 +609,30 @@ public class MouseLook : MonoBehaviour
         RodUp = 0;
         // Picks the float animation by lake. Int ranges exclude the maximum: lake 1 gives 2..3,
         // lake 2 gives 1..2, lake 3 gives 2..5, lake 4 gives 3..6. Any other lake keeps the
-        // previous bb.
+        // previous bobberAnim.
         if (Global.Lake == 1)
         {
-            bb = Random.Range(2, 4);
+            bobberAnim = Random.Range(2, 4);
         }
         if (Global.Lake == 2)
         {
-            bb = Random.Range(1, 3);
+            bobberAnim = Random.Range(1, 3);
         }
         if (Global.Lake == 3)
         {
-            bb = Random.Range(2, 6);
+            bobberAnim = Random.Range(2, 6);
         }
         if (Global.Lake == 4)
         {
-            bb = Random.Range(3, 7);
+            bobberAnim = Random.Range(3, 7);
         }
-        if (bb == 1) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_up"); }
-        if (bb == 2) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_down"); }
-        if (bb == 3) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_2ticks"); }
-        if (bb == 4) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_3ticks"); }
-        if (bb == 5) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_slow"); }
-        if (bb == 6) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_slow2"); }
-        if (bb == 7) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_slow3"); }
+        if (bobberAnim == 1) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_up"); }
+        if (bobberAnim == 2) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_down"); }
+        if (bobberAnim == 3) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_2ticks"); }
+        if (bobberAnim == 4) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_3ticks"); }
+        if (bobberAnim == 5) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_slow"); }
+        if (bobberAnim == 6) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_slow2"); }
+        if (bobberAnim == 7) { GameObject.Find("Udochka").GetComponent<Animation>().Play("NEWbobber_slow3"); }
         if (Global.NeedHelp == 1 && !isHookShow && Time.time < 200 && Global.Lake < 3 && Global.MONEY < 3 && Random.Range(0, 10) > 5) { ui.ShowMsg(Nibble); CloseMessage = Time.time; }
 
     }
@@ -660,7 +659,7 @@ public class MouseLook : MonoBehaviour
         {
             MouseYNeed += (maxmousey - MouseYNeed) / 3f;
         }
-        if (Global.NeedHelp == 1 && !isHookShow) { ui.ShowMsg(cth2); CloseMessage = Time.time; IcoKatushAnim = Time.time; }
+        if (Global.NeedHelp == 1 && !isHookShow) { ui.ShowMsg(hookedMsg); CloseMessage = Time.time; IcoKatushAnim = Time.time; }
 
     }
     /// <summary>
@@ -683,7 +682,7 @@ public class MouseLook : MonoBehaviour
             isNibble = false;
             if (CatchGotNeed > CatchGotNeedTime - CatchTime)
             {
-                CatchGotNeed -= (CatchGotNeed - CatchGotNeedTime + CatchTime) / ((float)1 + Global.Lake);
+                CatchGotNeed -= (CatchGotNeed - CatchGotNeedTime + CatchTime) / (1f + Global.Lake);
             }
         }
         else
@@ -694,10 +693,10 @@ public class MouseLook : MonoBehaviour
           
             if (hook == 0 && CatchGotNeed < CatchGotNeedTime - CatchTime)
             {
-                CatchGotNeed += (-CatchGotNeed + CatchGotNeedTime - CatchTime) / ((float)1 + Global.Lake);
+                CatchGotNeed += (-CatchGotNeed + CatchGotNeedTime - CatchTime) / (1f + Global.Lake);
             }
 
-            if (Global.NeedHelp == 1 && !isHookShow) { ui.ShowMsg(cth8); CloseMessage = Time.time; }
+            if (Global.NeedHelp == 1 && !isHookShow) { ui.ShowMsg(gotAwayMsg); CloseMessage = Time.time; }
 
         }
 
@@ -776,12 +775,11 @@ public class MouseLook : MonoBehaviour
         float angle = 0.0175f * GameObject.Find("Main Camera").transform.eulerAngles.y;
         HideRod();
         isRodShow = false;
-        if (Global.NeedHelp == 1 && !isHookShow && Global.MONEY < 2) { ui.ShowMsg(cth); CloseMessage = Time.time; }
+        if (Global.NeedHelp == 1 && !isHookShow && Global.MONEY < 2) { ui.ShowMsg(caughtMsg); CloseMessage = Time.time; }
         // The rod comes back only after the fish animation ends, which Update checks.
         NeedToUpRod = true;
         if (FishType == 1)
         {
-            datadist = 0.5f;
             ersh.SetActive(true);
             GameObject[] ershs;
             ershs = GameObject.FindGameObjectsWithTag("ersh");
@@ -800,7 +798,6 @@ public class MouseLook : MonoBehaviour
         }
         if (FishType == 2)
         {
-            datadist = 0.5f;
             chebak.SetActive(true);
             GameObject[] chebaks;
             chebaks = GameObject.FindGameObjectsWithTag("chebak");
@@ -825,15 +822,15 @@ public class MouseLook : MonoBehaviour
         if (FishType == 3)
         {
             karas.SetActive(true);
-            GameObject[] karasss;
-            karasss = GameObject.FindGameObjectsWithTag("karas");
+            GameObject[] karases;
+            karases = GameObject.FindGameObjectsWithTag("karas");
             xx = GameObject.Find("Karas").transform.position.x - GameObject.Find("Main Camera").transform.position.x;
             zz = GameObject.Find("Karas").transform.position.z - GameObject.Find("Main Camera").transform.position.z;
-            if (Mathf.Abs(xx) + Mathf.Abs(zz) > 1 && karasss.Length < 10)
+            if (Mathf.Abs(xx) + Mathf.Abs(zz) > 1 && karases.Length < 10)
             {
-                xx = GameObject.Find("Karas").transform.position.x + datadist * karasss.Length * Mathf.Cos(angle);
+                xx = GameObject.Find("Karas").transform.position.x + datadist * karases.Length * Mathf.Cos(angle);
                 yy = GameObject.Find("Karas").transform.position.y;
-                zz = GameObject.Find("Karas").transform.position.z - datadist * karasss.Length * Mathf.Sin(angle);
+                zz = GameObject.Find("Karas").transform.position.z - datadist * karases.Length * Mathf.Sin(angle);
                 rotation.eulerAngles = new Vector3(GameObject.Find("Karas").transform.eulerAngles.x, GameObject.Find("Karas").transform.eulerAngles.y, GameObject.Find("Karas").transform.eulerAngles.z);
                 Instantiate(GameObject.Find("Karas"), new Vector3(xx, yy, zz), rotation);
             }
@@ -1085,23 +1082,23 @@ public class MouseLook : MonoBehaviour
             go.SendMessage("OnResumeGame", SendMessageOptions.DontRequireReceiver);
         }
     }
-    void ShowwOptions()
+    void ShowOptions()
     {
     }
     void Changelanguage()
     {
-        cth = "Well Done! You caught this fish! ";
+        caughtMsg = "Well Done! You caught this fish! ";
         empHook = "Looks like the fish ate the bait? Wind in the reel. ";
         Nibble = "Seems like its biting ... isn’t it time to strike? ";
-        cth2 = "You got it hooked! Hurry up, wind in the reel! ";
-        cth3 = "The bait is hooked. You can cast out the reel. ";
-        cth4 = "Fish ate the bait. Put more bait on the hook.";
-        cth5 = "The hook is baited. You can cast out the reel.";
-        cth7 = "Aaah .... Too slow at setting the hook!";
-        cth8 = "It got away ... you should have winded the reel faster ... ";
-        cth77 = "It takes time for some fish to swallow the bait.";
-        cth72 = "Too weak at setting the hook!";
-        cth10 = "Choose a spot and drill a hole.";
+        hookedMsg = "You got it hooked! Hurry up, wind in the reel! ";
+        baitInPlaceMsg = "The bait is hooked. You can cast out the reel. ";
+        baitEatenMsg = "Fish ate the bait. Put more bait on the hook.";
+        baitedMsg = "The hook is baited. You can cast out the reel.";
+        slowStrikeMsg = "Aaah .... Too slow at setting the hook!";
+        gotAwayMsg = "It got away ... you should have winded the reel faster ... ";
+        swallowMsg = "It takes time for some fish to swallow the bait.";
+        weakStrikeMsg = "Too weak at setting the hook!";
+        drillHoleMsg = "Choose a spot and drill a hole.";
         chgdeep = "Try to change the depth of gear.";
     }
     void CloseMenu()
@@ -1128,11 +1125,11 @@ public class MouseLook : MonoBehaviour
     void CalcGrow(float cf)
     {
         float dist;
-        int jk = 0;
+        int usedSlots = 0;
         gr = 1;
         for (int i = 0; i < countfish.Length; i++)
         {
-            // A slot with x or z equal to zero counts as empty. jk counts the used slots, so a new
+            // A slot with x or z equal to zero counts as empty. usedSlots counts the others, so a new
             // hole is appended after them.
             if (lunkaposx[i] != 0 && lunkaposz[i] != 0)
             {
@@ -1150,7 +1147,7 @@ public class MouseLook : MonoBehaviour
                         gr += (countfish[i] / 5);
                     }
                 }
-                jk++;
+                usedSlots++;
 
             }
 
@@ -1159,10 +1156,10 @@ public class MouseLook : MonoBehaviour
         // hole with one fish, and gr gets +0.1.
         if (gr == 1 && cf > 0)
         {
-            countfish[jk] = 1;
-            gr += (countfish[jk] / 10f);
-            lunkaposx[jk] = transform.position.x;
-            lunkaposz[jk] = transform.position.z;
+            countfish[usedSlots] = 1;
+            gr += (countfish[usedSlots] / 10f);
+            lunkaposx[usedSlots] = transform.position.x;
+            lunkaposz[usedSlots] = transform.position.z;
         }
     }
     /// <summary>
@@ -1171,7 +1168,7 @@ public class MouseLook : MonoBehaviour
     /// </summary>
     public void ClearFish()
     {
-        Vector3 dopvector = new Vector3(277.23f, 28.53f, 236.34f);
+        Vector3 extraRotation = new Vector3(277.23f, 28.53f, 236.34f);
         GameObject[] fishd;
         fishd = GameObject.FindGameObjectsWithTag("sudak");
         for (int j = 0; j < fishd.Length; j++)
@@ -1183,7 +1180,7 @@ public class MouseLook : MonoBehaviour
             else
             {
                 fishd[j].transform.position = GameObject.Find("FISH").transform.position;
-                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + dopvector;
+                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + extraRotation;
                 disFish();
             }
         }
@@ -1197,7 +1194,7 @@ public class MouseLook : MonoBehaviour
             else
             {
                 fishd[j].transform.position = GameObject.Find("FISH").transform.position;
-                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + dopvector;
+                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + extraRotation;
                 disFish();
             }
         }
@@ -1211,7 +1208,7 @@ public class MouseLook : MonoBehaviour
             else
             {
                 fishd[j].transform.position = GameObject.Find("FISH").transform.position;
-                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + dopvector;
+                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + extraRotation;
                 disFish();
             }
         }
@@ -1226,7 +1223,7 @@ public class MouseLook : MonoBehaviour
             else
             {
                 fishd[j].transform.position = GameObject.Find("FISH").transform.position;
-                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + dopvector;
+                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + extraRotation;
                 disFish();
             }
         }
@@ -1240,7 +1237,7 @@ public class MouseLook : MonoBehaviour
             else
             {
                 fishd[j].transform.position = GameObject.Find("FISH").transform.position;
-                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + dopvector;
+                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + extraRotation;
                 disFish();
             }
         }
@@ -1254,7 +1251,7 @@ public class MouseLook : MonoBehaviour
             else
             {
                 fishd[j].transform.position = GameObject.Find("FISH").transform.position;
-                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + dopvector;
+                fishd[j].transform.eulerAngles = GameObject.Find("FISH").transform.eulerAngles + extraRotation;
                 disFish();
             }
         }
@@ -1309,11 +1306,11 @@ public class MouseLook : MonoBehaviour
             LastWalkTime = Time.time;
         }
         float xx, zz;
-        float xxx = GameObject.Find("lunka_s").transform.position.x;
-        float zzz = GameObject.Find("lunka_s").transform.position.z;
+        float lunkax = GameObject.Find("lunka_s").transform.position.x;
+        float lunkaz = GameObject.Find("lunka_s").transform.position.z;
         float fisherx = GameObject.Find("fisher").transform.position.x;
         float fisherz = GameObject.Find("fisher").transform.position.z;
-        radius = Mathf.Sqrt((xxx - fisherx) * (xxx - fisherx) + (zzz - fisherz) * (zzz - fisherz));
+        radius = Mathf.Sqrt((lunkax - fisherx) * (lunkax - fisherx) + (lunkaz - fisherz) * (lunkaz - fisherz));
         if (WalkTime > deathwalktime && radius > deathradius)
         {
             deathwalktime = Random.Range(deathwalktime, 2 * deathwalktime);

@@ -18,7 +18,7 @@ public class GameSpace4 : MonoBehaviour {
 	private bool isPlane = true;
 	float xp0, zp0;
 	
-	float xxx1, xxx2, zzz1, zzz2;
+	float old_x1, old_x2, old_z1, old_z2;
 	/// <summary>
 	/// Initial half-window edge; PreInit mirrors it so the window starts as -190..190 on both axes
 	/// and x11 holds the half-width 190.
@@ -112,7 +112,6 @@ public class GameSpace4 : MonoBehaviour {
 	/// by width 140; vec[8] is the centre.
 	/// </summary>
 	public void Set (int num){	
-		GameObject plane = GameObject.Find ("Plane");
 		h = GameObject.Find ("Plane").transform.position.y;
 		xp0 = GameObject.Find ("Plane").transform.position.x;
 		zp0 = GameObject.Find ("Plane").transform.position.z;
@@ -153,7 +152,6 @@ public class GameSpace4 : MonoBehaviour {
 			}
 		}
 
-		return;
 	}
 
 	void Update () {
@@ -184,11 +182,11 @@ public class GameSpace4 : MonoBehaviour {
 				// Schedules the two extra InitiateObj(0) calls above for one second later.
 				ltime=Time.time+1;
 
-				xxx1=x1;
-				xxx2=x2;
+				old_x1=x1;
+				old_x2=x2;
 
-				zzz1=z1;
-				zzz2=z2;
+				old_z1=z1;
+				old_z2=z2;
 				
 				// First pass: temporarily shifts the window into the newly entered x strip, spawns
 				// there, then culls on x.
@@ -251,11 +249,9 @@ public class GameSpace4 : MonoBehaviour {
 				}				
 				
 				if (dx>0) {
-					x2=x2;
 					x1=x2-2*x11;
 				}
 				else {
-					x1=x1;
 					x2=x1+2*x11;
 				}
 				
@@ -316,11 +312,11 @@ public class GameSpace4 : MonoBehaviour {
 				
 				// All edges are restored from the saved copies and shifted by the full move, so
 				// the window stays centred on the player.
-				x1=xxx1+dx;
-				x2=xxx2+dx;
+				x1=old_x1+dx;
+				x2=old_x2+dx;
 				
-				z1=zzz1+dz;
-				z2=zzz2+dz;
+				z1=old_z1+dz;
+				z2=old_z2+dz;
 				
 				dx=0;
 				dz=0;
@@ -525,7 +521,6 @@ public class GameSpace4 : MonoBehaviour {
 			}
 		}	
 
-		return;
 	}
 	
 	 /// <summary>
@@ -622,33 +617,33 @@ public class GameSpace4 : MonoBehaviour {
 		// Time.time is under 0.1, so normally nothing spawns here.
 		if (ltime>0.5f+Time.time && ltime>0)
 		{
-			GameObject[] N = GameObject.FindGameObjectsWithTag ("enemy_par");
+			GameObject[] enemy_protos = GameObject.FindGameObjectsWithTag ("enemy_par");
 
 			if(Time.time<0.1f){
-				cnt=N.Length;
+				cnt=enemy_protos.Length;
 			}
 			
 			for(int j=0;j<cnt;j++){
 				if (num==2) {
-					StandObject2(k,N[j],scalemin_m,scalemax_m,20);
+					StandObject2(k,enemy_protos[j],scalemin_m,scalemax_m,20);
 				} else {
-					StandObject(k,N[j],scalemin_m,scalemax_m,20);	
+					StandObject(k,enemy_protos[j],scalemin_m,scalemax_m,20);	
 				}
 			}
 			
 			inty=0;
 			
-			GameObject[] P = GameObject.FindGameObjectsWithTag ("dec_par");
+			GameObject[] decor_protos = GameObject.FindGameObjectsWithTag ("dec_par");
 			
 			if (Time.time<0.1f) {
-				cnt=P.Length;
+				cnt=decor_protos.Length;
 			}
 			
 			for(int j=0;j<cnt;j++){
 				if (num==2) {
-					StandObject2(s,P[j],scalemin,scalemax,20);
+					StandObject2(s,decor_protos[j],scalemin,scalemax,20);
 				} else {
-					StandObject(s,P[j],scalemin,scalemax,20);
+					StandObject(s,decor_protos[j],scalemin,scalemax,20);
 				}
 			}
 		} else 
@@ -733,7 +728,7 @@ public class GameSpace4 : MonoBehaviour {
 					}
 				}
 
-				GameObject[] xx = GameObject.FindGameObjectsWithTag ("enemy_par");
+				GameObject[] enemy_protos = GameObject.FindGameObjectsWithTag ("enemy_par");
 
 				obj_cnt=GameObject.FindGameObjectsWithTag ("Enemy").Length;
 
@@ -742,49 +737,49 @@ public class GameSpace4 : MonoBehaviour {
 					kk/=5;
 				}
 					
-				for(int j=0;j<xx.Length;j++){
+				for(int j=0;j<enemy_protos.Length;j++){
 					if (num==2) {
-						StandObject2(kk,xx[j],scalemin_m,scalemax_m,20);
+						StandObject2(kk,enemy_protos[j],scalemin_m,scalemax_m,20);
 					} else {
-						StandObject(kk,xx[j],scalemin_m,scalemax_m,20);	
+						StandObject(kk,enemy_protos[j],scalemin_m,scalemax_m,20);	
 					}
 				}
 				
 				obj_cnt=GameObject.FindGameObjectsWithTag ("decor").Length;
 				
-				GameObject[] yy = GameObject.FindGameObjectsWithTag ("dec_par");
+				GameObject[] decor_protos = GameObject.FindGameObjectsWithTag ("dec_par");
 				
 				if (obj_cnt>=all_obj_cnt[1]) {
 					ss/=6;
 				}
 				
-				for(int j=0;j<yy.Length;j++){
+				for(int j=0;j<decor_protos.Length;j++){
 					if (num==2) {
-						StandObject2(ss,yy[j],scalemin,scalemax,20);
+						StandObject2(ss,decor_protos[j],scalemin,scalemax,20);
 					} else {
-						StandObject(ss,yy[j],scalemin,scalemax,20);	
+						StandObject(ss,decor_protos[j],scalemin,scalemax,20);	
 					}
 				}
 			} else {
-				GameObject[] xx = GameObject.FindGameObjectsWithTag ("enemy_par");
+				GameObject[] enemy_protos = GameObject.FindGameObjectsWithTag ("enemy_par");
 
-				for(int j=0;j<xx.Length;j++){
+				for(int j=0;j<enemy_protos.Length;j++){
 					if (num==2) {
-						StandObject2(kk,xx[j],scalemin_m,scalemax_m,20);
+						StandObject2(kk,enemy_protos[j],scalemin_m,scalemax_m,20);
 					} else {
-						StandObject(kk,xx[j],scalemin_m,scalemax_m,20);	
+						StandObject(kk,enemy_protos[j],scalemin_m,scalemax_m,20);	
 					}
 				}
 				
 				inty=0;
 				
-				GameObject[] yy = GameObject.FindGameObjectsWithTag ("dec_par");
+				GameObject[] decor_protos = GameObject.FindGameObjectsWithTag ("dec_par");
 				
-				for(int j=0;j<yy.Length;j++){
+				for(int j=0;j<decor_protos.Length;j++){
 					if (num==2) {
-						StandObject2(ss,yy[j],scalemin,scalemax,20);
+						StandObject2(ss,decor_protos[j],scalemin,scalemax,20);
 					} else {
-						StandObject(ss,yy[j],scalemin,scalemax,20);	
+						StandObject(ss,decor_protos[j],scalemin,scalemax,20);	
 					}
 				}
 			}

@@ -186,7 +186,7 @@ public class btn_main : MonoBehaviour {
 
 	public void btnMenu() {
 		// A stored value of 0 means sound is on; any other value mutes the click.
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 
@@ -205,7 +205,7 @@ public class btn_main : MonoBehaviour {
 	}
 
 	public void btnNewGame () {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		if (Application.loadedLevelName == "menu") {
@@ -218,7 +218,7 @@ public class btn_main : MonoBehaviour {
 	}
 
 	public void btnGameOverContinue() {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		Application.LoadLevel("preloader");
@@ -226,7 +226,7 @@ public class btn_main : MonoBehaviour {
 	}
 	
 	public void btnContinue () {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		menu.SetActive(false);
@@ -234,14 +234,14 @@ public class btn_main : MonoBehaviour {
 	}
 
 	public void btnPlay () {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		Application.LoadLevel("preloader");
 	}
 	
 	public void btnRating () {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		PlayGameServices.enableDebugLog( true );
@@ -253,7 +253,7 @@ public class btn_main : MonoBehaviour {
 	}
 	
 	public void btnQuit() {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		Application.Quit();
@@ -261,7 +261,7 @@ public class btn_main : MonoBehaviour {
 
 	
 	public void btnExitNewGame() {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		menu.SetActive(true);
@@ -269,7 +269,7 @@ public class btn_main : MonoBehaviour {
 	}
 	
 	public void btnGameType1() {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		// The difficulty is the ninth character of the pressed button's name, e.g. a name whose
@@ -291,7 +291,7 @@ public class btn_main : MonoBehaviour {
 	}
 	
 	public void btnGameType2() {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();		
 		}
 		Global.gamelenght = System.Convert.ToInt32(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name.Substring (8, 1));
@@ -384,7 +384,7 @@ public class btn_main : MonoBehaviour {
 	}
 	
 	public void ChangeMeatBullet() {
-		if(PlayerPrefs.GetInt ("SFX") == 0){
+		if(Global.SFX == 0){
 			click5.GetComponent<AudioSource>().Play();
 		}
 		// Costs 6 meat and needs at least 12.
@@ -416,7 +416,7 @@ public class btn_main : MonoBehaviour {
 	}
 	
 	public void SubmScore() {
-		PlayGameServices.submitScore( leaderboardID, (long)Global.rating);
+		PlayGameServices.submitScore( leaderboardID, Global.rating);
 	}
 	
 	

@@ -7,7 +7,7 @@ public class lng : MonoBehaviour {
     {
 		// A stored value of 0 means no language has been chosen yet, so Russian (1) becomes the
 		// default.
-		if (PlayerPrefs.GetInt("LANGUAGE") == 0) PlayerPrefs.SetInt("LANGUAGE",1);
+		if (Global.LANGUAGE == 0) Global.LANGUAGE = 1;
 
 		
 		L = new Lang ();

@@ -26,7 +26,7 @@ public class options : MonoBehaviour {
 
 	void StartSet()
 	{
-		pref_lang=PlayerPrefs.GetInt("LANGUAGE");
+		pref_lang=Global.LANGUAGE;
 		pref_graf=Global.GRAF1;
 		pref_Snd=Global.SFX;
 		startset=true;
@@ -50,7 +50,7 @@ public class options : MonoBehaviour {
 
 		public void btnDiff()
 	{
-		if(PlayerPrefs.GetInt("SFX") == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
+		if(Global.SFX == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
 		
 		Global.diff=Convert.ToInt32(EventSystem.current.currentSelectedGameObject.name.Substring(8,1));
 		PreSet();
@@ -121,7 +121,7 @@ public class options : MonoBehaviour {
 
 	public void onOptionsClose()
 	{
-		if(PlayerPrefs.GetInt("SFX") == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
+		if(Global.SFX == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
 		wndOptions.SetActive(false);
 		FindObjectOfType<UI_shooter>().wndMainMenu.SetActive(true);
 	}
@@ -137,7 +137,7 @@ public class options : MonoBehaviour {
 			obj.SetActive(false);
 		} 
 		
-		if(PlayerPrefs.GetInt("SFX") == 0)  GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
+		if(Global.SFX == 0)  GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
 		wndOptions.SetActive(true);
 		int i=0;
 		foreach  (var g in GameObject.FindGameObjectsWithTag("settings_txt").OrderBy( go=>go.name ).ToArray())

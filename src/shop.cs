@@ -119,7 +119,7 @@ string key="YOUR_GOOGLE_PLAY_LICENSE_KEY";
 		
 	public void btnShopAllBtn ()
 	{
-		if(PlayerPrefs.GetInt("SFX") == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
+		if(Global.SFX == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play(); 
 		
 		int id=Convert.ToInt32(EventSystem.current.currentSelectedGameObject.name.Substring(9,1));
 		GoogleIAB.init (key); 

@@ -17,10 +17,10 @@ public class Enemy : MonoBehaviour
 	public float runSpeed = 3;
 	
 	/// <summary>
-	/// Sight range for starting a chase (state 5); distance2 is the range for attacking (state 3).
+	/// Sight range for starting a chase (state 5); attack_distance is the range for attacking (state 3).
 	/// </summary>
-	private float distance = 150;
-	private float distance2 = 4;
+	private float sight_distance = 150;
+	private float attack_distance = 4;
 	
 	private float dam_time = 0;
 	private float fallvelocity = 0;
@@ -64,10 +64,10 @@ public class Enemy : MonoBehaviour
 	/// </summary>
 	private void Awake ()
 	{
-		characterController = (CharacterController)GetComponent(typeof(CharacterController));
-		pl = (Player) GameObject.FindObjectOfType(typeof(Player));
-		mlook = (MouseLook)GameObject.FindObjectOfType(typeof(MouseLook));
-		lvl = (levels)GameObject.FindObjectOfType(typeof(levels));
+		characterController = GetComponent<CharacterController>();
+		pl = FindObjectOfType<Player>();
+		mlook = FindObjectOfType<MouseLook>();
+		lvl = FindObjectOfType<levels>();
 	}
 	
 	levels lvl;
@@ -105,21 +105,21 @@ public class Enemy : MonoBehaviour
 				if( isEnemy && !pl.isHome && mlook.isWalking && Global.isPlaying )
 				{
 					RaycastHit hit;
-					Vector3 this_pos;Vector3 this_pos2;
+					Vector3 prev_angles;Vector3 look_angles;
 					
 					// LookAt is used only to read the yaw toward the player; the previous rotation
 					// is put back straight after.
-					this_pos = transform.eulerAngles;
+					prev_angles = transform.eulerAngles;
 					transform.LookAt(GameObject.Find("Player").transform.position);
-					this_pos2 = transform.eulerAngles;
-					transform.eulerAngles = this_pos;
+					look_angles = transform.eulerAngles;
+					transform.eulerAngles = prev_angles;
 					
-					if( Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, this_pos2.y)) < alfa )
+					if( Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, look_angles.y)) < alfa )
 					{
 						Vector3 v1 = transform.position;
 						Vector3 v2 = GameObject.Find("Player").transform.position;
 					
-						if(Physics.Raycast( v1, v2-v1,out hit, distance)){
+						if(Physics.Raycast( v1, v2-v1,out hit, sight_distance)){
 							
 							if (hit.collider.gameObject.tag == "Player")//Player
 							{
@@ -138,9 +138,9 @@ public class Enemy : MonoBehaviour
 							}
 						}
 
-						// Checked after the sight test, so a player within distance2 ends in
+						// Checked after the sight test, so a player within attack_distance ends in
 						// attack (3) rather than chase (5).
-						if(Physics.Raycast( v1, v2-v1,out hit, distance2))
+						if(Physics.Raycast( v1, v2-v1,out hit, attack_distance))
 						{
 							if (hit.collider.gameObject.tag == "Player")//Player
 							{
@@ -173,7 +173,7 @@ public class Enemy : MonoBehaviour
 				// The player is found by object name but hits are matched by tag; both must be
 				// "Player".
 				Vector3 v2 = GameObject.Find("Player").transform.position;
-				if( state == 5 && Physics.Raycast( v1, v2-v1,out hit, distance2)){
+				if( state == 5 && Physics.Raycast( v1, v2-v1,out hit, attack_distance)){
 					if (hit.collider.gameObject.tag == "Player")
 						state = 3;
 				}
@@ -181,9 +181,9 @@ public class Enemy : MonoBehaviour
 				{
 					// Re-decided every frame: keep attacking, chase again, or drop to idle once
 					// the ray no longer reaches the player.
-					if( Physics.Raycast( v1, v2-v1,out hit, distance2) && hit.collider.gameObject.tag == "Player" )//Player
+					if( Physics.Raycast( v1, v2-v1,out hit, attack_distance) && hit.collider.gameObject.tag == "Player" )//Player
 						state = 3;
-					else if( Physics.Raycast( v1, v2-v1,out hit, distance) && hit.collider.gameObject.tag == "Player" )//Player
+					else if( Physics.Raycast( v1, v2-v1,out hit, sight_distance) && hit.collider.gameObject.tag == "Player" )//Player
 						state = 5;
 					else
 						state = 1;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class HUDFPS : MonoBehaviour
 {
-    private bool debuggg = false;
+    private bool debug = false;
 
     // Attach this to a UI Text to make a frames/second indicator.
     //
@@ -114,7 +114,7 @@ public class HUDFPS : MonoBehaviour
 
             sumcnt++;
             
-            if (debuggg) {
+            if (debug) {
                 this.GetComponent<UnityEngine.UI.Text> ().text = msg +"  "+ format + " : " + cnt;
             }
 
@@ -149,7 +149,7 @@ public class HUDFPS : MonoBehaviour
 
             PlayerPrefs.SetInt("isgraf0",1);
 
-            if (debuggg) {
+            if (debug) {
             GameObject.Find("gui04").GetComponent<UnityEngine.UI.Text>().text="cnt: "+sumcnt+" t:"+(Time.time-loadtime)+"  m20:"+(m20/sumcnt)+"   m30:"+(m30/sumcnt);
             }
 

@@ -6,7 +6,7 @@ public class MuzzleFlash : MonoBehaviour {
 	public float Speed = 1;
 	// Use this for initialization
 	void Start () {
-		lightComp = (Light) GetComponent(typeof(Light));
+		lightComp = GetComponent<Light>();
 	}
 	
 	// Update is called once per frame

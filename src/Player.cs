@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class Player : MonoBehaviour {
 	
 	#region constants
-	bool debuggg = true;
+	bool debug = true;
 	public GameObject fish_go, btn_build_sub, btn_build,btn_fish,btn_hatchet,fish_gui;
 	float 	dtime = 1; // время за которое 1 деление шкалы зд и гол
 	float  hungry0 = 100; // сколько меяса наполняет по 1 делению
@@ -152,7 +152,7 @@ float tt;
 				}
 			}
 
-			if(Global.HUNGRY < 100 && Global.MEAT > 0 ) {
+			if(Global.HUNGRY < hungry0 && Global.MEAT > 0 ) {
 				// Eating fills hunger to 100 when meat covers 1% of the shortfall, e.g. hunger 60
 				// needs 0.4 meat; if meat stays over 2 after that, more is taken.
 				if((hungry0 - Global.HUNGRY)*0.01f < Global.MEAT) {
@@ -160,7 +160,7 @@ float tt;
 					if(Global.MEAT >2 ) {
 					Global.MEAT -= (hungry0 - Global.HUNGRY) *0.04f;
 					}
-					Global.HUNGRY = 100;
+					Global.HUNGRY = hungry0;
 				}
 				else {
 					// Otherwise all meat is turned into hunger at 100 points per unit.
@@ -233,33 +233,33 @@ float tt;
 
 			// The clock never shows earlier than 8 o'clock.
 			if(Global.GTIME_HOUR < 8) Global.GTIME_HOUR = 8;
-			float tmp;
+			float hour;
 			if(Global.GTIME_HOUR < 24) {
-				tmp = Global.GTIME_HOUR;
+				hour = Global.GTIME_HOUR;
 			}
 			else {
 				// GTIME_HOUR counts total game minutes divided by 60, so this wraps it to 0-23,
 				// e.g. 50 becomes 2.
-				tmp = Global.GTIME_HOUR - 24 * (int)(Global.GTIME_HOUR/24);
+				hour = Global.GTIME_HOUR - 24 * (int)(Global.GTIME_HOUR/24);
 			}
-			float tmp2;
+			float minute;
 			if(Global.GTIME_SEC < 60) {
-				tmp2 = Global.GTIME_SEC;
+				minute = Global.GTIME_SEC;
 			}
 			else {
-				tmp2 = Global.GTIME_SEC - 60 * (int)(Global.GTIME_SEC/60);
+				minute = Global.GTIME_SEC - 60 * (int)(Global.GTIME_SEC/60);
 			}
 			GameObject.Find("day_v").GetComponent<Text>().text = 1+Global.GTIME_DAY +"";
 			string h = ""; string m ="";
-			if(tmp<10) {
-				h = "0"+(int)tmp;
+			if(hour<10) {
+				h = "0"+(int)hour;
 			}else {
-				h = ""+(int)tmp;
+				h = ""+(int)hour;
 			}
-			if(tmp2<10) {
-				m = "0"+(int)tmp2;
+			if(minute<10) {
+				m = "0"+(int)minute;
 			}else {
-				m = ""+(int)tmp2;
+				m = ""+(int)minute;
 			}
 			
 			GameObject.Find("time_v").GetComponent<Text>().text = h +":"+ m +"";
@@ -286,14 +286,14 @@ float tt;
 		y = transform.position.y;
 		Ray	h = new Ray(new Vector3(x,300,z),-Vector3.up);
 		RaycastHit hit, hit2;
-		int layerMask119 =1<<17;
+		int layerMask17 =1<<17;
 		int layerMask8 = 1<<8;
 		int layerMask16 = 1<<16;
 		int layerMask15 = 1<<15;
 		float dist = 3;
 		bool isOver = false;
 
-		if(Physics.Raycast(h, out hit, 1000, layerMask119)) {
+		if(Physics.Raycast(h, out hit, 1000, layerMask17)) {
 			if (linel < hit.point.y) {
 				// Ice counts only if no terrain point within 3 units around stands above it.
 				for(int i=0;i<360;i+=30) {

@@ -84,19 +84,17 @@ public class levels : MonoBehaviour {
 	public void LoadSkybox() {
 		// Random skies are used only from stored level 3 on; lower levels keep the scene's own
 		// sky.
-		if (PlayerPrefs.GetInt("level") > 2) {
+		if (Global.level > 2) {
 			int sk = Random.Range(0, skybox.Length);
-			// Index 3 is the starry night sky, so the sun is switched off. Index 3 also appears in
-			// the next test, but it is never reached there.
+			// Index 3 is the starry night sky, so the sun is switched off.
 			if (sk == 3)
 				GameObject.Find ("Directional light").GetComponent<Light>().intensity = 0;
-			else if (sk == 0 || sk == 1 || sk == 3 || sk == 2)
+			else if (sk == 0 || sk == 1 || sk == 2)
 				GameObject.Find ("Directional light").GetComponent<Light>().intensity = 1;
 			else
 				GameObject.Find ("Directional light").GetComponent<Light>().intensity = 1.8f;
 			
-			Material newSky = (Material)Resources.Load("Skyboxes/" + skybox[sk], typeof(Material));
-			RenderSettings.skybox = newSky;
+			RenderSettings.skybox = Resources.Load<Material>("Skyboxes/" + skybox[sk]);
 			
 		}
 		
@@ -170,7 +168,7 @@ public class levels : MonoBehaviour {
 		GameObject.Find("Plane").transform.position = new Vector3(-72,-17,-66);
 		ResetGP();
 
-		FindObjectOfType<MsgSys>().Start();
+		msgS.Start();
 
 		
 		gs.PreInit();
@@ -183,13 +181,13 @@ public class levels : MonoBehaviour {
 		// Leaves fishing mode by hiding the tackle and giving control back to the mobile walking
 		// controller.
 		if (bt.pan_fishing.activeSelf) {
-			FindObjectOfType<MouseLook>().HideHook();
+			ml.HideHook();
 			ml.HideRod();
 			
-			FindObjectOfType<MouseLook>().isWalking = true;
-			FindObjectOfType<MouseLook>().WalkTime = 0;
+			ml.isWalking = true;
+			ml.WalkTime = 0;
 			
-			FindObjectOfType<MouseLook>().ClearFish();
+			ml.ClearFish();
 			FindObjectOfType<FPSController>().enabled = true;
 			FindObjectOfType<FPSInputController>().enabled = false;
 			FindObjectOfType<FPSInputControllerMobile>().enabled = true;
@@ -199,7 +197,7 @@ public class levels : MonoBehaviour {
 		
 		// Leaves build mode the same way, so a restart never starts in the build view.
 		if (pl.btn_build_sub.activeSelf == true) {
-			FindObjectOfType<Player>().btn_build_sub.SetActive(false);
+			pl.btn_build_sub.SetActive(false);
 			
 			FindObjectOfType<BuildManager>().enabled = false;
 			FindObjectOfType<FPSInputControllerMobile>().enabled = true;	

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 13-16, 19, 20: weapons, build mode, door, trees and rescue, windows and Escape, map.</summary>
+/// <summary>Weapons, build mode, door, trees and rescue, windows and Escape, map.</summary>
 public class ActionsTests : GameTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: the small components on the stand-in's frame loop.</summary>
+/// <summary>The small components on the stand-in's frame loop.</summary>
 public class ComponentsTests : GameTest
 {
     static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 12: ice fishing, from the hole to the fish.</summary>
+/// <summary>Ice fishing, from the hole to the fish.</summary>
 public class FishingTests : GameTest
 {
     static MouseLook ml;

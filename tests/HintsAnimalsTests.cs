@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: hints and damage, animals.</summary>
+/// <summary>Hints and damage, animals.</summary>
 public class HintsAnimalsTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7-9, 17, 18: level start, world streaming, survival loop, death and bait refill, graphics auto-tune.</summary>
+/// <summary>Level start, world streaming, survival loop, death and bait refill, graphics auto-tune.</summary>
 public class LevelTests : GameTest
 {
     static GameObject Player { get { return Go("Player"); } }

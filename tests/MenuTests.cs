@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-3: start and language, main menu and new game, preloader.</summary>
+/// <summary>Start and language, main menu and new game, preloader.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 4-6: options, shop and purchases, leaderboard.</summary>
+/// <summary>Options, shop and purchases, leaderboard.</summary>
 public class OptionsShopTests : GameTest
 {
     static string Sprite(string name) { return Go(name).GetComponent<Image>().sprite.name; }

@@ -128,7 +128,6 @@ public class options : MonoBehaviour {
 
 	public void onOptionsShow()
 	{
-		ln.L.w=FindObjectOfType<lng>().L.w;
 		startset=false;
 		
 		GameObject[] gos =GameObject.FindGameObjectsWithTag("wnd");

@@ -384,29 +384,29 @@ public class Enemy : MonoBehaviour
 		
 		Ray ray1 = new Ray(new Vector3(x, 500, z), Vector3.down);
 
-		RaycastHit Rays;
+		RaycastHit hit;
 		
 		// Each layer gets its own cast and the highest hit wins, so an object lying on the ground
 		// lifts the animal onto it.
-		int mask1 = 1 << 17;
-		int mask3 = 1 << 8;
-		int mask4 = 1 << 16;
-		int mask5 = 1 << 15;
-		if (Physics.Raycast(ray1,out Rays, 1000f, mask1))
+		int mask17 = 1 << 17;
+		int mask8 = 1 << 8;
+		int mask16 = 1 << 16;
+		int mask15 = 1 << 15;
+		if (Physics.Raycast(ray1,out hit, 1000f, mask17))
         {								
-			if( height < Rays.point.y ){height = Rays.point.y;}			
+			if( height < hit.point.y ){height = hit.point.y;}			
 		}				
-		if (Physics.Raycast(ray1,out Rays, 1000f, mask3))
+		if (Physics.Raycast(ray1,out hit, 1000f, mask8))
         {								
-			if( height < Rays.point.y ){height = Rays.point.y;}			
+			if( height < hit.point.y ){height = hit.point.y;}			
 		}				
-		if (Physics.Raycast(ray1,out Rays, 1000f, mask4))
+		if (Physics.Raycast(ray1,out hit, 1000f, mask16))
         {								
-			if( height < Rays.point.y ){height = Rays.point.y;}			
+			if( height < hit.point.y ){height = hit.point.y;}			
 		}		
-		if (Physics.Raycast(ray1,out Rays, 1000f, mask5))
+		if (Physics.Raycast(ray1,out hit, 1000f, mask15))
         {								
-			if( height < Rays.point.y ){height = Rays.point.y;}			
+			if( height < hit.point.y ){height = hit.point.y;}			
 		}	
 		return height;
 

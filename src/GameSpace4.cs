@@ -27,7 +27,7 @@ public class GameSpace4 : MonoBehaviour {
 	
 	int progr = 5;
 	float width = 140f;
-	private GameObject[] Monster;
+	private GameObject[] objs;
 	private bool startset = false;
 	private bool t1 = false;
 	float h;
@@ -209,29 +209,29 @@ public class GameSpace4 : MonoBehaviour {
 					InitiateObj(0);
 				}
 				
-				Monster = GameObject.FindGameObjectsWithTag ("Enemy");
+				objs = GameObject.FindGameObjectsWithTag ("Enemy");
 				
-				for (int h=0;h<Monster.Length;h++) {
+				for (int h=0;h<objs.Length;h++) {
 					
 					// Keeps objects within 2*x11 of the leading edge; e.g. with x11=190 and
 					// x2=400, anything with x below 20 goes.
-					if (dx>0 && Monster[h].transform.position.x<x2-2*x11) {
-						DestroyImmediate(Monster[h]);
+					if (dx>0 && objs[h].transform.position.x<x2-2*x11) {
+						DestroyImmediate(objs[h]);
 						
-					} else if(dx<0 && Monster[h].transform.position.x>x1+2*x11){
-						DestroyImmediate(Monster[h]);
+					} else if(dx<0 && objs[h].transform.position.x>x1+2*x11){
+						DestroyImmediate(objs[h]);
 					}
 				}
 				
-				Monster = GameObject.FindGameObjectsWithTag ("decor");
+				objs = GameObject.FindGameObjectsWithTag ("decor");
 				
-				for (int h=0;h<Monster.Length;h++) {
+				for (int h=0;h<objs.Length;h++) {
 					
-					if (dx>0 && Monster[h].transform.position.x<x2-2*x11) {
-						DestroyImmediate(Monster[h]);
+					if (dx>0 && objs[h].transform.position.x<x2-2*x11) {
+						DestroyImmediate(objs[h]);
 						
-					} else if(dx<0 && Monster[h].transform.position.x>x1+2*x11){
-						DestroyImmediate(Monster[h]);
+					} else if(dx<0 && objs[h].transform.position.x>x1+2*x11){
+						DestroyImmediate(objs[h]);
 					}
 				}
 				
@@ -262,27 +262,27 @@ public class GameSpace4 : MonoBehaviour {
 					InitiateObj(0);
 				}
 				
-				Monster = GameObject.FindGameObjectsWithTag ("Enemy");
+				objs = GameObject.FindGameObjectsWithTag ("Enemy");
 				
-				for (int i=0;i<Monster.Length;i++) {
+				for (int i=0;i<objs.Length;i++) {
 					
-					if (dz>0 && Monster[i].transform.position.z<z2-2*x11) {
-						Destroy(Monster[i]);
+					if (dz>0 && objs[i].transform.position.z<z2-2*x11) {
+						Destroy(objs[i]);
 						
-					} else if(dz<0 && Monster[i].transform.position.z>z1+2*x11){
-						Destroy(Monster[i]);
+					} else if(dz<0 && objs[i].transform.position.z>z1+2*x11){
+						Destroy(objs[i]);
 					}
 				}
 				
-				Monster = GameObject.FindGameObjectsWithTag ("decor");
+				objs = GameObject.FindGameObjectsWithTag ("decor");
 				
-				for (int i=0;i<Monster.Length;i++) {
+				for (int i=0;i<objs.Length;i++) {
 					
-					if (dz>0 && Monster[i].transform.position.z<z2-2*x11) {
-						Destroy(Monster[i]);
+					if (dz>0 && objs[i].transform.position.z<z2-2*x11) {
+						Destroy(objs[i]);
 						
-					} else if(dz<0 && Monster[i].transform.position.z>z1+2*x11){
-						Destroy(Monster[i]);
+					} else if(dz<0 && objs[i].transform.position.z>z1+2*x11){
+						Destroy(objs[i]);
 					}
 				}
 				
@@ -350,16 +350,16 @@ public class GameSpace4 : MonoBehaviour {
 			// Decor is hidden while the diver is above 2.2 below the water bottom's height and
 			// shown otherwise.
 			if (GameObject.Find ("diver").transform.position.y > GameObject.Find ("water_bottom").transform.position.y - 2.2f) {
-				Monster = GameObject.FindGameObjectsWithTag("decor");
+				objs = GameObject.FindGameObjectsWithTag("decor");
 				
-				for (int i=0;i<Monster.Length;i++) {
-					Monster [i].GetComponent<Renderer> ().enabled = false;
+				for (int i=0;i<objs.Length;i++) {
+					objs [i].GetComponent<Renderer> ().enabled = false;
 				}
 			} else {
-				Monster = GameObject.FindGameObjectsWithTag("decor");
+				objs = GameObject.FindGameObjectsWithTag("decor");
 				
-				for (int i=0;i<Monster.Length;i++) {
-					Monster [i].GetComponent<Renderer> ().enabled = true;
+				for (int i=0;i<objs.Length;i++) {
+					objs [i].GetComponent<Renderer> ().enabled = true;
 				}
 			}
 		}
@@ -578,10 +578,10 @@ public class GameSpace4 : MonoBehaviour {
 	}
 
 	void Normalize(string obj_name,float dx, float dz) {
-		Monster = GameObject.FindGameObjectsWithTag (obj_name);
+		objs = GameObject.FindGameObjectsWithTag (obj_name);
 		
-		for (int g=0;g<Monster.Length;g++) {
-				Monster[g].transform.position-=new Vector3(dx,0,dz);
+		for (int g=0;g<objs.Length;g++) {
+				objs[g].transform.position-=new Vector3(dx,0,dz);
 		}
 	}
 

@@ -77,8 +77,8 @@ float tt;
 			
 			// позиция блока над головой в радиусе
 			Vector3 isTestPos;
-			int rnd = 100;
-			float dx,dy;
+			int radius = 100;
+			float dx,dz;
 			float	cnt = 0;
 			// условия дома
 			if(tme_cnt + 1 < Time.time ) {
@@ -89,12 +89,12 @@ float tt;
 				if(Physics.Raycast(orig_pos,Vector3.down, out hitinfo2,10f, layerMask2)) {
 				
 				for(int i=0;i<360;i+=15) {
-					dx = Mathf.Sin(i*Mathf.PI/180)*rnd;
-					dy = Mathf.Cos(i*Mathf.PI/180)*rnd;
-					isTestPos = new Vector3(orig_pos.x+dx,orig_pos.y,orig_pos.z+dy);
+					dx = Mathf.Sin(i*Mathf.PI/180)*radius;
+					dz = Mathf.Cos(i*Mathf.PI/180)*radius;
+					isTestPos = new Vector3(orig_pos.x+dx,orig_pos.y,orig_pos.z+dz);
 					for(int d=9;d<15;d++) {
 					int layerMask = 1<<d;
-					if(Physics.Raycast(orig_pos,isTestPos-orig_pos, out hitinfo0, rnd, layerMask)) {
+					if(Physics.Raycast(orig_pos,isTestPos-orig_pos, out hitinfo0, radius, layerMask)) {
 							cnt +=4.16f;
 						}
 					if(Physics.Raycast(orig_pos,Vector3.up, out hitinfo0, 30f, layerMask)) {
